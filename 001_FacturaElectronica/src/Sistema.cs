@@ -541,7 +541,7 @@ namespace FacturaElectronica
                             }
                             if (ADLVALORNode != null)
                             {
-                                ReciboAdelanto.Valor = decimal.Parse(ADLVALORNode.Value.Replace(".", ",").Substring(0, 4));
+                                ReciboAdelanto.Valor = decimal.Parse(ADLVALORNode.Value.Replace(".", ","));
                             }
                             if (ADLVALOR_TOTALNode != null)
                             {
