@@ -110,6 +110,8 @@ namespace FacturaElectronica.Tests
 
             Iniciar(Ventana =>
             {
+                // PDF is the machine's default printer: start from none, so that only Aceptar sets it.
+                Visor(Ventana).PrinterSettings.PrinterName = "";
                 CuandoSeAbra(f => f is frmConfiguracion, Dialogo =>
                 {
                     ((ComboBox)Dialogo.Controls["cmbImpresora"]).SelectedItem = "PDF";
