@@ -45,7 +45,7 @@ namespace Microsoft.Reporting.WinForms
         {
             foreach (ReportParameter Parametro in parameters)
             {
-                ReportParameterInfo Declarado = Declarados().FirstOrDefault(p => p.Name == Parametro.Name);
+                ReportParameterInfo Declarado = GetParameters()[Parametro.Name];
                 if (Declarado == null)
                 {
                     throw new ArgumentException("The report " + ReportEmbeddedResource + " declares no parameter named '" + Parametro.Name + "'.");
