@@ -252,6 +252,10 @@ namespace FacturaElectronica
                     }
                 }
 
+                if (Dat == null)
+                {
+                    return;
+                }
 
                 XmlNode Cuit = Dat.Attributes.GetNamedItem("Cuit");
                 XmlNode nombre = Dat.Attributes.GetNamedItem("nombre");
@@ -341,8 +345,8 @@ namespace FacturaElectronica
         }
 
         /// <summary>
-        /// The receipt header comes from the last "row" under "data". Missing attributes leave the
-        /// Recibo defaults in place.
+        /// The receipt header comes from the last "row" under "data". Missing attributes, or a file
+        /// with no row, leave the Recibo defaults in place.
         /// </summary>
         private void LeerReciboCabeceraXML(string ReciboCabeceraXML, ref Recibo Recibo)
         {
@@ -380,6 +384,10 @@ namespace FacturaElectronica
                     }
                 }
 
+                if (Dat == null)
+                {
+                    return;
+                }
 
                 //Primero leo los datos del recibo
                 XmlNode INTNRONode = Dat.Attributes.GetNamedItem("INTNRO");
@@ -606,7 +614,7 @@ namespace FacturaElectronica
                             if (GRVVALORNode != null)
                             {
                                 
-                                Gravamen.Valor = decimal.Parse(GRVVALORNode.Value.Replace(".", ",").Replace("E-", ""));
+                                Gravamen.Valor = decimal.Parse(GRVVALORNode.Value.Replace(".", ","), System.Globalization.NumberStyles.Float);
                             }
                             
                             Factura.Gravamenes.Add(Gravamen);
@@ -1090,8 +1098,6 @@ namespace FacturaElectronica
                     TipoFactura.Codigo = "08";
                     TipoFactura.NuestroVuestroFavor = "VUESTRO";
                     break;
-                // All three M types share code "051". These cases do not set NuestroVuestroFavor,
-                // so they keep the default "NUESTRO".
                 case "M":
                     TipoFactura.Letra = "M";
                     TipoFactura.Nombre = "Factura";
@@ -1100,12 +1106,13 @@ namespace FacturaElectronica
                 case "NCM":
                     TipoFactura.Letra = "M";
                     TipoFactura.Nombre = "Nota de Credito";
-                    TipoFactura.Codigo = "051";
+                    TipoFactura.Codigo = "053";
+                    TipoFactura.NuestroVuestroFavor = "VUESTRO";
                     break;
                 case "NDM":
                     TipoFactura.Letra = "M";
                     TipoFactura.Nombre = "Nota de Debito";
-                    TipoFactura.Codigo = "051";
+                    TipoFactura.Codigo = "052";
                     break;
             
             }

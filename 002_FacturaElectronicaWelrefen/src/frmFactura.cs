@@ -180,8 +180,8 @@ namespace FacturaElectronicaWelrefen
                     
                 }
 
-                // If there were no invoice data rows, the first levy takes the "first" branch. Its
-                // value and "$" columns then start with a newline that its description lacks.
+                // If there were no invoice data rows, the first levy takes the "first" branch, with
+                // no leading newline in any of its three columns.
                 foreach (Gravamen gravamen in _Factura.Gravamenes)
                 {
                     string vacio = "";
@@ -196,8 +196,8 @@ namespace FacturaElectronicaWelrefen
                     if (primero == true)
                     {
                         Gravamenes = gravamen.Descripcion + vacio;
-                        Gravamenes_Valores = System.Environment.NewLine + string.Format("{0:#,##0.00}", gravamen.Valor);
-                        Gravamenes_Pesos = System.Environment.NewLine + "$";
+                        Gravamenes_Valores = string.Format("{0:#,##0.00}", gravamen.Valor);
+                        Gravamenes_Pesos = "$";
                         primero = false;
                     }
                     else
@@ -337,6 +337,7 @@ namespace FacturaElectronicaWelrefen
                 }
                 string Archivo = RutaDestino + Numero + ".jpg";
                 imagen.Save(Archivo);
+                imagen.Dispose();
 
                 return "File:" + Archivo;
             }
@@ -365,6 +366,7 @@ namespace FacturaElectronicaWelrefen
         {
             frmConfiguracion frm = new frmConfiguracion(this.reportViewerFactura);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void pictImprimir_Click(object sender, EventArgs e)
@@ -376,6 +378,7 @@ namespace FacturaElectronicaWelrefen
         {
             frmConfiguracion frm = new frmConfiguracion(this.reportViewerFactura);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
     }

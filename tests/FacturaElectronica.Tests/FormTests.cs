@@ -95,6 +95,21 @@ namespace FacturaElectronica.Tests
         }
 
         [Fact]
+        public void Inicio_SinDatos_LosGravamenesEmpiezanEnLaMismaLinea()
+        {
+            Exportacion.Preparar();
+            File.Delete("datfac.xml");
+
+            Iniciar(Ventana =>
+            {
+                ReportParameterInfoCollection Parametros = Visor(Ventana).LocalReport.GetParameters();
+                Assert.StartsWith("Derechos de importacion", Parametros["GravamenesDetalle"].Values[0]);
+                Assert.Equal("150,00" + Environment.NewLine + "108,00", Parametros["GravamenesDetalleValores"].Values[0]);
+                Assert.Equal("$" + Environment.NewLine + "$", Parametros["GravamenesDetallePesos"].Values[0]);
+            });
+        }
+
+        [Fact]
         public void Inicio_SinCAE_AvisaQueEstaPendiente()
         {
             Exportacion.Preparar();

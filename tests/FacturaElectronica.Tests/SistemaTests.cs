@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -49,6 +50,21 @@ namespace FacturaElectronica.Tests
         }
 
         [Fact]
+        public void ObtenerFacturaYRecibo_GravamenConExponenteYArchivosDelReciboSinFilas()
+        {
+            Exportacion.Preparar();
+            File.WriteAllText("grvfac.xml", File.ReadAllText("grvfac.xml").Replace("GRVVALOR='108.00'", "GRVVALOR='1.5E-05'"));
+            File.WriteAllText("recibo_cabecera.xml", "<xml><data/></xml>");
+            File.WriteAllText("recibo_cliente.xml", "<xml><data/></xml>");
+
+            Factura Factura = Sistema.getInstancia.ObtenerFactura();
+
+            Assert.Equal(new[] { 150.00m, 0.000015m }, Factura.Gravamenes.Select(g => g.Valor));
+            Assert.Equal("", Factura.Recibo.Interno);
+            Assert.Equal("", Sistema.getInstancia.ObtenerRecibo().NombreCliente);
+        }
+
+        [Fact]
         public void ObtenerRecibo_LeeCabeceraChequesYCliente()
         {
             Exportacion.Preparar();
@@ -65,7 +81,7 @@ namespace FacturaElectronica.Tests
         }
 
         [Fact]
-        public void ObtenerTipoFactura_NotaDeCreditoAFavorDelClienteYCodigoDesconocido()
+        public void ObtenerTipoFactura_NotasDeCreditoYDebitoYCodigoDesconocido()
         {
             TipoFactura NotaCredito = Sistema.getInstancia.ObtenerTipoFactura("NCB");
             TipoFactura Desconocido = Sistema.getInstancia.ObtenerTipoFactura("Z");
@@ -73,6 +89,8 @@ namespace FacturaElectronica.Tests
             Assert.Equal("B", NotaCredito.Letra);
             Assert.Equal("08", NotaCredito.Codigo);
             Assert.Equal("VUESTRO", NotaCredito.NuestroVuestroFavor);
+            Assert.Equal("053", Sistema.getInstancia.ObtenerTipoFactura("NCM").Codigo);
+            Assert.Equal("052", Sistema.getInstancia.ObtenerTipoFactura("NDM").Codigo);
             Assert.Equal("Z", Desconocido.Letra);
             Assert.Equal("Factura", Desconocido.Nombre);
             Assert.Null(Desconocido.Codigo);
