@@ -662,7 +662,7 @@ namespace FacturaElectronica
                     {
                         if (Nodo.LocalName == "row")
                         {
-                            var Datox = new DatoFactura();
+                            var DatoFactura = new DatoFactura();
                     
                             XmlNode CPTONRONode = Nodo.Attributes.GetNamedItem("CPTONRO");
                             XmlNode CPTODESCNode = Nodo.Attributes.GetNamedItem("CPTODESC");
@@ -670,19 +670,19 @@ namespace FacturaElectronica
 
                             if (CPTONRONode != null)
                             {
-                                Datox.Numero = Convert.ToInt32(CPTONRONode.Value);
+                                DatoFactura.Numero = Convert.ToInt32(CPTONRONode.Value);
                             }
                             if (CPTODESCNode != null)
                             {
-                                Datox.Nombre = CPTODESCNode.Value;
+                                DatoFactura.Nombre = CPTODESCNode.Value;
                             }
                             if (CPTOVALORNode != null)
                             {
                                 // The value is kept as text, with no number parsing.
-                                Datox.Valor = CPTOVALORNode.Value;
+                                DatoFactura.Valor = CPTOVALORNode.Value;
                             }
                             
-                            Factura.DatosFactura.Add(Datox);
+                            Factura.DatosFactura.Add(DatoFactura);
 
                             Linea = "DatosLeidos";
                         }
@@ -891,7 +891,7 @@ namespace FacturaElectronica
                 XmlNode DOCUMENTOTIPOFACTURANODE = Dat.Attributes.GetNamedItem("DOCUMENTO_TIPO_FACTURA");
                 XmlNode SUMAGRAVAMENESNODE = Dat.Attributes.GetNamedItem("SUMA_GRAVAMENES");
                 XmlNode SUMARNOGRAVADOSNODE = Dat.Attributes.GetNamedItem("SumarNoGravados");
-                XmlNode FACTURATOTALTGATOTALNODE = Dat.Attributes.GetNamedItem("FACTURA_TOTAL");
+                XmlNode FACTURATOTALNODE = Dat.Attributes.GetNamedItem("FACTURA_TOTAL");
                 XmlNode EXENTOTOTALNODE = Dat.Attributes.GetNamedItem("EXENTO_TOTAL");
 
 
@@ -980,9 +980,9 @@ namespace FacturaElectronica
                 // untaxed gives 1200.
                 Factura.SubTotal = Factura.TotalGravado + Factura.TotalNoGravado;
 
-                if (FACTURATOTALTGATOTALNODE != null)
+                if (FACTURATOTALNODE != null)
                 {
-                    Factura.Total = decimal.Parse(FACTURATOTALTGATOTALNODE.Value.Replace(".", ","));
+                    Factura.Total = decimal.Parse(FACTURATOTALNODE.Value.Replace(".", ","));
                 }
                 if (EXENTOTOTALNODE != null)
                 {
