@@ -24,14 +24,14 @@ namespace FacturaElectronicaWelrefen
                 Application.SetCompatibleTextRenderingDefault(false);
                 Factura Fac = Sistema.getInstancia.ObtenerFactura();
        
-                Assembly UnAssemblyInfo = Assembly.GetExecutingAssembly();
-                FileVersionInfo UneVersionInfo = FileVersionInfo.GetVersionInfo(UnAssemblyInfo.Location);
-                String Versione = UneVersionInfo.FileVersion;
+                Assembly Ensamblado = Assembly.GetExecutingAssembly();
+                FileVersionInfo VersionInfo = FileVersionInfo.GetVersionInfo(Ensamblado.Location);
+                String Version = VersionInfo.FileVersion;
 
                 // With no invoice found, only a message is shown and no form opens.
                 if (Fac != null)
                 {
-                    Application.Run(new frmFactura(Fac, Versione));
+                    Application.Run(new frmFactura(Fac, Version));
                 }
                 else
                 {
