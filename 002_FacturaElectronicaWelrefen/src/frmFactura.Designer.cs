@@ -80,7 +80,7 @@ namespace FacturaElectronicaWelrefen
             this.Name = "frmFactura";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Factura";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.frmFactura_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pictImprimir)).EndInit();
             this.ResumeLayout(false);
 

@@ -37,7 +37,7 @@ namespace FacturaElectronicaWelrefen
         }
 
 
-        private void Form1_Load(object sender, EventArgs e)
+        private void frmFactura_Load(object sender, EventArgs e)
         {
             // External images must be enabled before the report loads, because the logo and
             // barcode parameters point to files on disk.
