@@ -84,8 +84,6 @@ namespace FacturaElectronicaWelrefen
 
             try
             {
-                int MaximoAlturaGasto = 68;
-            
 
                 CargarDatosPersonalizados();
                 
@@ -109,8 +107,8 @@ namespace FacturaElectronicaWelrefen
                 AgregarParametroFactura("Total", string.Format("{0:#,##0.00}", Math.Round(_Factura.Total, 2)));
                 AgregarParametroFactura("Anticipo", string.Format("{0:#,##0.00}",_Factura.Anticipo));
                 AgregarParametroFactura("SaldoFavor", string.Format("{0:#,##0.00}", _Factura.SaldoFavor));
-                AgregarParametroFactura("CodigoBarra", _Factura.CodigoBarra.ToString());
-                AgregarParametroFactura("CAE", "CAE: " + _Factura.CAE.ToString());
+                AgregarParametroFactura("CodigoBarra", _Factura.CodigoBarra);
+                AgregarParametroFactura("CAE", "CAE: " + _Factura.CAE);
                 AgregarParametroFactura("VencimientoCAE", "Fecha VTO.: " + _Factura.VencimientoCAE);
                 // Writes the barcode image to disk as a side effect. An empty barcode gives an
                 // empty path.
@@ -123,15 +121,10 @@ namespace FacturaElectronicaWelrefen
                     AgregarParametroFactura("PendienteCAE", "Pendiente de Autorizar CAE");
                 }
 
-                string DatosFacturaDetalle = "";
-                string DatosFacturaDetalle_Valor = "";
-                string DescripcionFacturaDetalle ="";
-
                 // One flag runs through all the loops below. After the first row of any section it
                 // stays false, so only the very first row overall uses the "first" branch without
                 // a leading newline.
                 bool primero = true;
-                string[] DatosFormateados = new string[_Factura.DatosFactura.Count];
                 string dfDetalle = "";
                 string dfDetalle_Valor = "";
 
@@ -172,14 +165,6 @@ namespace FacturaElectronicaWelrefen
                 string Gravados_Valores = "";
                 string Totales = "";
 
-                if (primero == true)
-                {
-                    DatosFacturaDetalle += System.Environment.NewLine;
-                    DatosFacturaDetalle_Valor += System.Environment.NewLine;
-                    DescripcionFacturaDetalle += System.Environment.NewLine;
-                    
-                }
-
                 // If there were no invoice data rows, the first levy takes the "first" branch, with
                 // no leading newline in any of its three columns.
                 foreach (Gravamen gravamen in _Factura.Gravamenes)
@@ -216,14 +201,6 @@ namespace FacturaElectronicaWelrefen
 
 
                 //No Gravados
-                if (primero == false)
-                {
-                    DatosFacturaDetalle += System.Environment.NewLine;
-                    DatosFacturaDetalle_Valor += System.Environment.NewLine;
-                    DescripcionFacturaDetalle += System.Environment.NewLine;
-                    
-                }
-
                 // Once primero is false, every untaxed row, including the first, starts with a
                 // newline, leaving a blank line where the string begins.
                 foreach (Gasto gasto in _Factura.GastosNoGravados)
@@ -256,13 +233,6 @@ namespace FacturaElectronicaWelrefen
 
 
                 //Gravados
-                if (primero == false)
-                {
-                    DatosFacturaDetalle += System.Environment.NewLine;
-                    DatosFacturaDetalle_Valor += System.Environment.NewLine;
-                    DescripcionFacturaDetalle += System.Environment.NewLine;
-                }
-
                 // Taxed rows follow the same rule as untaxed rows: after any earlier row, the
                 // first entry also starts with a newline.
                 foreach (Gasto gasto in _Factura.GastosGravados)
